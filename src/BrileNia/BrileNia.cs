@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Globalization;
+using System.Linq;
 using System.ComponentModel;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
@@ -145,6 +146,26 @@ namespace App.Splines
         public PluginClass()
         {
         }
+        [Autodesk.AutoCAD.Runtime.CommandMethod(string_const.string_011)]
+        public void Helice()
+        {
+            Document document = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+            using (SplineSettingsForm form = new SplineSettingsForm())
+            {
+                if (Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(form) != DialogResult.OK)
+                {
+                    return;
+                }
+                Entity entity = form.CreateSpline();
+                using (Transaction transaction = document.Database.TransactionManager.StartTransaction())
+                {
+                    BlockTableRecord modelSpace = (BlockTableRecord)transaction.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(document.Database), OpenMode.ForWrite);
+                    modelSpace.AppendEntity(entity);
+                    transaction.AddNewlyCreatedDBObject(entity, true);
+                    transaction.Commit();
+                }
+            }
+        }
     }
     public sealed class ConfigSection
     {
@@ -161,6 +182,18 @@ namespace App.Splines
         {
             this.sectionName = name;
             this.section = Autodesk.AutoCAD.ApplicationServices.Application.UserConfigurationManager.OpenCurrentProfile();
+        }
+        public int aui(string name)
+        {
+            return Convert.ToInt32(this.section.OpenSubsection(this.sectionName).ReadProperty(name, 0));
+        }
+        public double nz(string name, double defaultValue)
+        {
+            return Convert.ToDouble(this.section.OpenSubsection(this.sectionName).ReadProperty(name, defaultValue));
+        }
+        public int ny(string name, int defaultValue)
+        {
+            return Convert.ToInt32(this.section.OpenSubsection(this.sectionName).ReadProperty(name, defaultValue));
         }
     }
     public sealed class SplineParameters
@@ -202,6 +235,24 @@ namespace App.Splines
             this.turns = turns;
             this.profile = profile;
             this.height = pitch * turns;
+        }
+        public Spline CreateSpline()
+        {
+            return SplineParameters.CreateSpline(this.basePoint, this.profile, this.pitch, this.turns, this.segmentsPerTurn, t => this.startRadius + (this.endRadius - this.startRadius) * t / this.turns);
+        }
+        // The fit points at t = turns * i / N, N = round(turns * segmentsPerTurn): at the angle twoPi * t, the height
+        // pitch * t and radiusAt(t), on a circle or on the square of that half-side, offset from basePoint.
+        internal static Spline CreateSpline(Point3d basePoint, ToggleKind02 profile, double pitch, double turns, int segmentsPerTurn, Func<double, double> radiusAt)
+        {
+            Point3dCollection points = new Point3dCollection();
+            int count = (int)Math.Round(turns * segmentsPerTurn);
+            for (int i = 0; i <= count; i++)
+            {
+                double t = turns * i / count, angle = twoPi * t;
+                double radius = radiusAt(t) / ((profile == ToggleKind02.Cuadrado) ? Math.Max(Math.Abs(Math.Cos(angle)), Math.Abs(Math.Sin(angle))) : 1.0);
+                points.Add(basePoint + new Vector3d(radius * Math.Cos(angle), radius * Math.Sin(angle), pitch * t));
+            }
+            return new Spline(points, 4, 0.0);
         }
     }
     internal sealed class EmbeddedResourceBytes
@@ -260,11 +311,11 @@ namespace App.Splines
         double turns;
         double height;
         ToggleKind02 profile;
-        Autodesk.AutoCAD.Geometry.Point3d basePoint;
+        internal Autodesk.AutoCAD.Geometry.Point3d basePoint;
         StepKind03 step;
         ModeKind01 mode;
         bool initialized;
-        bool optionChecked;
+        internal bool optionChecked;
         bool configFlag;
         Autodesk.Internal.Windows.ControlToolTip toolTip;
         static Autodesk.Windows.TaskDialogCallback taskDialogCallback;
@@ -395,6 +446,124 @@ namespace App.Splines
             }
             base.Dispose(disposing);
         }
+        T Place<T>(Control parent, T control, string text, int x, int y, int width, int height) where T : Control
+        {
+            control.Text = text;
+            control.SetBounds(x, y, width, height);
+            parent.Controls.Add(control);
+            return control;
+        }
+        void ql()
+        {
+            this.modeGroupBox = this.Place(this, new GroupBox(), string_const.string_024, 8, 8, 120, 92);
+            this.milimetrosRadioButton = this.Place(this.modeGroupBox, new RadioButton(), string_const.string_025, 10, 18, 105, 22);
+            this.metrosRadioButton = this.Place(this.modeGroupBox, new RadioButton(), string_const.string_026, 10, 42, 105, 22);
+            this.piedRadioButton = this.Place(this.modeGroupBox, new RadioButton(), string_const.string_027, 10, 66, 105, 22);
+            this.profileGroupBox = this.Place(this, new GroupBox(), string_const.string_028, 136, 8, 120, 92);
+            this.circleRadioButton = this.Place(this.profileGroupBox, new RadioButton(), string_const.string_029, 10, 18, 105, 22);
+            this.squareRadioButton = this.Place(this.profileGroupBox, new RadioButton(), string_const.string_030, 10, 42, 105, 22);
+            this.turnsGroupBox = this.Place(this, new GroupBox(), string_const.string_012, 8, 104, 248, 74);
+            this.turnsLabel = this.Place(this.turnsGroupBox, new Label(), string_const.string_031, 10, 22, 132, 20);
+            this.turnsNumericUpDown = this.Place(this.turnsGroupBox, new NumericUpDown(), null, 146, 18, 92, 22);
+            this.segmentsLabel = this.Place(this.turnsGroupBox, new Label(), string_const.string_032, 10, 48, 132, 20);
+            this.segmentsNumericUpDown = this.Place(this.turnsGroupBox, new NumericUpDown(), null, 146, 44, 92, 22);
+            this.diameterGroupBox = this.Place(this, new GroupBox(), string_const.string_034, 8, 182, 248, 74);
+            this.startDiameterLabel = this.Place(this.diameterGroupBox, new Label(), string_const.string_035, 10, 22, 70, 20);
+            this.startDiameterTextBox = this.Place(this.diameterGroupBox, new TextBox(), null, 84, 18, 120, 22);
+            this.pickStartDiameterButton = this.Place(this.diameterGroupBox, new Button(), string_const.string_044, 210, 17, 28, 24);
+            this.endDiameterLabel = this.Place(this.diameterGroupBox, new Label(), string_const.string_036, 10, 48, 70, 20);
+            this.endDiameterTextBox = this.Place(this.diameterGroupBox, new TextBox(), null, 84, 44, 120, 22);
+            this.pickEndDiameterButton = this.Place(this.diameterGroupBox, new Button(), string_const.string_044, 210, 43, 28, 24);
+            this.heightGroupBox = this.Place(this, new GroupBox(), string_const.string_037, 8, 260, 248, 74);
+            this.yesRadioButton = this.Place(this.heightGroupBox, new RadioButton(), string_const.string_038, 10, 18, 70, 24);
+            this.pitchTextBox = this.Place(this.heightGroupBox, new TextBox(), null, 84, 18, 120, 22);
+            this.pickPitchButton = this.Place(this.heightGroupBox, new Button(), string_const.string_044, 210, 17, 28, 24);
+            this.noRadioButton = this.Place(this.heightGroupBox, new RadioButton(), string_const.string_039, 10, 44, 70, 24);
+            this.heightTextBox = this.Place(this.heightGroupBox, new TextBox(), null, 84, 44, 120, 22);
+            this.pickHeightButton = this.Place(this.heightGroupBox, new Button(), string_const.string_044, 210, 43, 28, 24);
+            this.optionCheckBox = this.Place(this, new CheckBox(), string_const.string_040, 8, 340, 140, 24);
+            this.actionButton = this.Place(this, new Button(), string_const.string_041, 156, 340, 100, 24);
+            this.okButton = this.Place(this, new Button(), string_const.string_042, 8, 372, 84, 26);
+            this.cancelButton = this.Place(this, new Button(), string_const.string_043, 100, 372, 84, 26);
+            this.toggleButton = this.Place(this, new Button(), null, 228, 372, 28, 26);
+            this.previewPictureBox = this.Place(this, new PictureBox(), null, 264, 8, 208, 390);
+            this.turnsNumericUpDown.Minimum = 0.25m;
+            this.turnsNumericUpDown.Maximum = 100m;
+            this.segmentsNumericUpDown.Minimum = 4m;
+            this.segmentsNumericUpDown.Maximum = 360m;
+            this.okButton.DialogResult = DialogResult.OK;
+            this.cancelButton.DialogResult = DialogResult.Cancel;
+            this.AcceptButton = this.okButton;
+            this.CancelButton = this.cancelButton;
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = this.MinimizeBox = this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.previewPictureBox.Paint += this.PreviewPictureBox_Paint;
+        }
+        // true: the height is typed and the pitch follows; false: the pitch is typed.
+        void aum(bool heightInput)
+        {
+            this.heightTextBox.Enabled = this.pickHeightButton.Enabled = heightInput;
+            this.pitchTextBox.Enabled = this.pickPitchButton.Enabled = !heightInput;
+        }
+        void qn()
+        {
+            this.initialized = false;
+            if (this.mode == ModeKind01.Milimetros)
+            {
+                this.endRadius = this.startRadius;
+            }
+            else if (this.mode == ModeKind01.Pied)
+            {
+                this.step = StepKind03.Si;
+                if (this.endRadius >= this.startRadius)
+                {
+                    this.endRadius = 0.0;
+                }
+            }
+            if (this.step == StepKind03.Si)
+            {
+                this.height = this.pitch * this.turns;
+            }
+            if (this.mode == ModeKind01.Pied)
+            {
+                this.height = Math.Min(this.height, this.startRadius);
+            }
+            this.pitch = this.height / this.turns;
+            this.startDiameterTextBox.Text = Convert.ToString(this.startRadius * 2.0);
+            this.endDiameterTextBox.Text = Convert.ToString(this.endRadius * 2.0);
+            this.pitchTextBox.Text = Convert.ToString(this.pitch);
+            this.heightTextBox.Text = Convert.ToString(this.height);
+            this.yesRadioButton.Checked = (this.step == StepKind03.Si);
+            this.noRadioButton.Checked = (this.step == StepKind03.No);
+            this.noRadioButton.Enabled = (this.mode != ModeKind01.Pied);
+            this.endDiameterTextBox.Enabled = this.pickEndDiameterButton.Enabled = (this.mode == ModeKind01.Metros);
+            this.aum(this.step == StepKind03.No);
+            this.previewPictureBox.Visible = this.configFlag;
+            this.ClientSize = new Size(this.configFlag ? 480 : 264, 406);
+            this.toggleButton.Image = this.configFlag ? LocalizedStrings.Contraer : LocalizedStrings.Expandir;
+            this.toolTip.SetToolTip(this.toggleButton, this.configFlag ? LocalizedStrings.TT_OCULTAR : LocalizedStrings.TT_MOSTRAR);
+            this.previewPictureBox.Invalidate();
+            this.initialized = true;
+        }
+        internal Spline CreateSpline()
+        {
+            if (this.mode == ModeKind01.Pied)
+            {
+                return new SplineDefinition(this.basePoint, this.startRadius, this.height, this.turns, this.profile, this.segments).CreateSpline();
+            }
+            return new SplineParameters(this.basePoint, this.startRadius, this.endRadius, this.pitch, this.turns, this.profile, this.segments).CreateSpline();
+        }
+        // A side view of the fit points, x across and z up, scaled into the box.
+        void PreviewPictureBox_Paint(object sender, PaintEventArgs e)
+        {
+            Spline spline = this.CreateSpline();
+            Point3d[] points = Enumerable.Range(0, spline.NumFitPoints).Select(spline.GetFitPointAt).ToArray();
+            double minX = points.Min(p => p.X), maxX = points.Max(p => p.X), minZ = points.Min(p => p.Z), maxZ = points.Max(p => p.Z);
+            int width = this.previewPictureBox.Width, height = this.previewPictureBox.Height;
+            double scale = Math.Min((width - 16) / Math.Max(maxX - minX, 1e-9), (height - 16) / Math.Max(maxZ - minZ, 1e-9));
+            e.Graphics.DrawLines(Pens.Black, points.Select(p => new PointF((float)(width / 2 + (p.X - (minX + maxX) / 2) * scale), (float)(height / 2 - (p.Z - (minZ + maxZ) / 2) * scale))).ToArray());
+        }
     }
     public sealed class SplineJig : Autodesk.AutoCAD.EditorInput.EntityJig
     {
@@ -478,6 +647,22 @@ namespace App.Splines
             StreamCache.upperBound = int.MinValue;
             StreamCache.syncRoot = Singleton47.apq();
         }
+        internal static byte[] rp(System.IO.Stream stream)
+        {
+            using (MemoryStream memoryStream = new MemoryStream())
+            {
+                stream.CopyTo(memoryStream);
+                return memoryStream.ToArray();
+            }
+        }
+    }
+    internal static class Singleton47
+    {
+        static readonly object lockObject = new object();
+        internal static object apq()
+        {
+            return Singleton47.lockObject;
+        }
     }
     public sealed class SplineDefinition
     {
@@ -522,6 +707,10 @@ namespace App.Splines
             this.profile = profile;
             this.segmentsPerTurn = segmentsPerTurn;
             this.pitch = height / turns;
+        }
+        public Spline CreateSpline()
+        {
+            return SplineParameters.CreateSpline(this.basePoint, this.profile, this.pitch, this.turns, this.segmentsPerTurn, t => Math.Sqrt(Math.Max(0.0, this.radius * this.radius - this.pitch * t * this.pitch * t)));
         }
     }
     public sealed class ToleranceHolder
@@ -595,5 +784,52 @@ namespace App.Splines
         internal static extern int GetClassName(IntPtr hWnd, StringBuilder className, int maxCount);
         internal delegate void OutputDebugStringDelegate([MarshalAs(UnmanagedType.LPStr)] string lpOutputString);
 
+    }
+    internal static class string_const
+    {
+        internal const string string_001 = "App.Splines.Properties.Resources";
+        internal const string string_002 = "Contraer";
+        internal const string string_003 = "Expandir";
+        internal const string string_004 = "TT_ALTURA";
+        internal const string string_005 = "TT_FINAL";
+        internal const string string_006 = "TT_INICIAL";
+        internal const string string_007 = "TT_MOSTRAR";
+        internal const string string_008 = "TT_OCULTAR";
+        internal const string string_009 = "TT_PASO";
+        internal const string string_010 = "App.Splines";
+        internal const string string_011 = "HELICE";
+        internal const string string_012 = "Hélice";
+        internal const string string_013 = "Helice";
+        internal const string string_014 = "Tipo";
+        internal const string string_015 = "OcultarVista";
+        internal const string string_016 = "Perfil";
+        internal const string string_017 = "Paso";
+        internal const string string_018 = "Vueltas";
+        internal const string string_019 = "Segmentos";
+        internal const string string_020 = "DiametroInicial";
+        internal const string string_021 = "DiametroFinal";
+        internal const string string_022 = "Altura";
+        internal const string string_023 = "GirarAlInsertar";
+        internal const string string_024 = "Tipo";
+        internal const string string_025 = "Cilíndrica";
+        internal const string string_026 = "Cónica";
+        internal const string string_027 = "Esférica";
+        internal const string string_028 = "Perfil";
+        internal const string string_029 = "Círculo";
+        internal const string string_030 = "Cuadrado";
+        internal const string string_031 = "Vueltas";
+        internal const string string_032 = "Segmentos por vuelta";
+        internal const string string_033 = "\nÁngulo de rotación: ";
+        internal const string string_034 = "Diámetro";
+        internal const string string_035 = "Inicial";
+        internal const string string_036 = "Final";
+        internal const string string_037 = "Paso o altura";
+        internal const string string_038 = "Paso";
+        internal const string string_039 = "Altura";
+        internal const string string_040 = "Girar al insertar";
+        internal const string string_041 = "Punto base <";
+        internal const string string_042 = "Aceptar";
+        internal const string string_043 = "Cancelar";
+        internal const string string_044 = "<";
     }
 }
