@@ -15,7 +15,6 @@ namespace Autodesk.AutoCAD.Geometry
         public readonly double X, Y, Z;
         public Vector3d(double x, double y, double z) { X = x; Y = y; Z = z; }
     }
-
     public struct Point3d
     {
         public static readonly Point3d Origin = new Point3d(0, 0, 0);
@@ -25,16 +24,14 @@ namespace Autodesk.AutoCAD.Geometry
         public Point3d TransformBy(Matrix3d m) => new Point3d(m.M[0] * X + m.M[1] * Y + m.M[2] * Z + m.M[3],
             m.M[4] * X + m.M[5] * Y + m.M[6] * Z + m.M[7], m.M[8] * X + m.M[9] * Y + m.M[10] * Z + m.M[11]);
     }
-
     public class Point3dCollection : List<Point3d> { }
-
     public struct CoordinateSystem3d
     {
         public readonly Vector3d Zaxis;
         public CoordinateSystem3d(Vector3d zaxis) { Zaxis = zaxis; }
     }
 
-    // An affine transform: three rows of a 3x3 linear part and a translation.
+    // Rows of a 3x3 part and a translation.
     public struct Matrix3d
     {
         internal readonly double[] M;
@@ -53,7 +50,6 @@ namespace Autodesk.AutoCAD.Geometry
             return m;
         }
     }
-
     public struct Tolerance
     {
         public static readonly Tolerance Global = new Tolerance(1e-12, 1e-10);
@@ -65,14 +61,11 @@ namespace Autodesk.AutoCAD.Geometry
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead, ForWrite }
-
     public abstract class DBObject { }
-
     public abstract class Entity : DBObject
     {
         public abstract void TransformBy(Matrix3d transform);
     }
-
     public class Spline : Entity
     {
         readonly Point3dCollection fitPoints = new Point3dCollection();
@@ -82,45 +75,33 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public object Clone() => new Spline(fitPoints, 4, 0.0);
         public override void TransformBy(Matrix3d transform) { for (int i = 0; i < fitPoints.Count; i++) fitPoints[i] = fitPoints[i].TransformBy(transform); }
     }
-
     public struct ObjectId { internal DBObject Object; }
-
     public class BlockTableRecord : DBObject
     {
         public readonly List<Entity> Entities = new List<Entity>();
         public ObjectId AppendEntity(Entity entity) { Entities.Add(entity); return new ObjectId { Object = entity }; }
     }
-
     public static class SymbolUtilityServices
     {
         public static ObjectId GetBlockModelSpaceId(Database database) => new ObjectId { Object = database.ModelSpace };
     }
-
     public class Database
     {
         public readonly BlockTableRecord ModelSpace = new BlockTableRecord();
         public int Luprec { get; set; } = 4;
-        public TransactionManager TransactionManager => new TransactionManager(this);
+        public TransactionManager TransactionManager { get; } = new TransactionManager();
     }
-
     public class TransactionManager
     {
-        readonly Database database;
-        internal TransactionManager(Database database) { this.database = database; }
-        public Transaction StartTransaction() => new Transaction(database);
+        public Transaction StartTransaction() => new Transaction();
     }
-
-    // Objects added in a transaction that is not committed leave model space when it ends.
+    // Every change stands at once in memory: a transaction has nothing to commit or undo.
     public class Transaction : IDisposable
     {
-        readonly Database database;
-        readonly List<DBObject> added = new List<DBObject>();
-        bool committed;
-        internal Transaction(Database database) { this.database = database; }
         public DBObject GetObject(ObjectId id, OpenMode mode) => id.Object;
-        public void AddNewlyCreatedDBObject(DBObject obj, bool add) { if (add) added.Add(obj); }
-        public void Commit() => committed = true;
-        public void Dispose() { if (!committed) database.ModelSpace.Entities.RemoveAll(added.Contains); }
+        public void AddNewlyCreatedDBObject(DBObject obj, bool add) { }
+        public void Commit() { }
+        public void Dispose() { }
     }
 }
 
@@ -130,17 +111,14 @@ namespace Autodesk.AutoCAD.EditorInput
     public enum SamplerStatus { OK, NoChange, Cancel }
     public enum CursorType { RubberBand }
     [Flags] public enum UserInputControls { NullResponseAccepted = 8 }
-
     public class PromptResult { public PromptStatus Status; }
     public class PromptDoubleResult : PromptResult { public double Value; }
     public class PromptPointResult : PromptResult { public Point3d Value; }
-
     public class Editor
     {
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
 
-        // Writes the prompt and reads up to `count` numbers separated by commas: None for an empty line, Cancel at the
-        // end of input or for what is not such numbers.
+        // Up to `count` numbers, comma-separated: None for an empty line.
         internal static PromptStatus Read(string prompt, int count, out double[] values)
         {
             Console.Write(prompt);
@@ -157,7 +135,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptPointResult GetPoint(string prompt) => new PromptPointResult { Status = Read(prompt, 3, out double[] v), Value = new Point3d(v[0], v[1], v[2]) };
         public EditorUserInteraction StartUserInteraction(Control control) => new EditorUserInteraction(control);
 
-        // One sample, as AutoCAD's last: the jig's Sampler, then its Update when the sample changed it.
         public PromptResult Drag(EntityJig jig)
         {
             JigPrompts prompts = new JigPrompts();
@@ -165,15 +142,12 @@ namespace Autodesk.AutoCAD.EditorInput
             return new PromptResult { Status = prompts.Status };
         }
     }
-
-    // Keeps the dialog from taking clicks while the user answers at the console.
     public class EditorUserInteraction : IDisposable
     {
         readonly Control control;
         internal EditorUserInteraction(Control control) { this.control = control; control.Enabled = false; }
         public void Dispose() => control.Enabled = true;
     }
-
     public abstract class EntityJig
     {
         protected EntityJig(Entity entity) { Entity = entity; }
@@ -182,7 +156,6 @@ namespace Autodesk.AutoCAD.EditorInput
         protected internal abstract SamplerStatus Sampler(JigPrompts prompts);
         protected internal abstract bool Update();
     }
-
     public class JigPromptAngleOptions
     {
         public string Message;
@@ -193,12 +166,11 @@ namespace Autodesk.AutoCAD.EditorInput
         public UserInputControls UserInputControls;
         public JigPromptAngleOptions(string message) { Message = message; }
     }
-
     public class JigPrompts
     {
         internal PromptStatus Status;
 
-        // The angle is typed in degrees; an empty line is the null response, where the options accept one.
+        // In degrees.
         public PromptDoubleResult AcquireAngle(JigPromptAngleOptions options)
         {
             Status = Editor.Read(options.Message, 1, out double[] v);
@@ -216,24 +188,20 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public static UserConfigurationManager UserConfigurationManager { get; set; } = new UserConfigurationManager();
         public static DialogResult ShowModalDialog(Form formToShow) => formToShow.ShowDialog();
     }
-
     public class DocumentCollection
     {
         public Document MdiActiveDocument { get; } = new Document();
     }
-
     public class Document
     {
         public Database Database { get; } = new Database();
         public Editor Editor { get; } = new Editor();
     }
-
     public class UserConfigurationManager
     {
         readonly IConfigurationSection profile = new ConfigurationSection();
         public IConfigurationSection OpenCurrentProfile() => profile;
     }
-
     public interface IConfigurationSection
     {
         bool ContainsSubsection(string name);
@@ -242,8 +210,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
         object ReadProperty(string name, object defaultValue);
         void WriteProperty(string name, object value);
     }
-
-    // Opening a subsection that is absent throws, as reading a profile that was never written does.
     class ConfigurationSection : IConfigurationSection
     {
         readonly Dictionary<string, IConfigurationSection> subsections = new Dictionary<string, IConfigurationSection>();
