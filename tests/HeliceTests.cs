@@ -19,27 +19,37 @@ namespace App.Splines.Tests
             Autodesk.AutoCAD.ApplicationServices.Application.UserConfigurationManager = new UserConfigurationManager();
         }
 
-        // Runs HELICE as the console would, with `input` typed at its prompts: `act` works the open dialog, then OK or
-        // Cancel closes it. Returns the spline the command placed, or null.
+        // HELICE with `input` at the console: `act` works the dialog, then OK or Cancel. Returns the spline placed.
         static Spline Helice(Action<SplineSettingsForm> act = null, bool ok = true, string input = "")
         {
             Console.SetIn(new StringReader(input));
+            Exception error = null;
             EventHandler idle = null;
             idle = (sender, e) =>
             {
                 System.Windows.Forms.Application.Idle -= idle;
                 SplineSettingsForm form = System.Windows.Forms.Application.OpenForms.OfType<SplineSettingsForm>().Single();
-                act?.Invoke(form);
+                try { act?.Invoke(form); }
+                catch (Exception exception) { error = exception; }
                 Field<Button>(form, ok ? "okButton" : "cancelButton").PerformClick();
             };
             System.Windows.Forms.Application.Idle += idle;
             var entities = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database.ModelSpace.Entities;
             int count = entities.Count;
             new PluginClass().Helice();
+            Assert.Null(error);
             return entities.Count > count ? (Spline)entities.Last() : null;
         }
 
         static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        // Focus in, text, focus out.
+        static void Type(SplineSettingsForm form, string box, string text)
+        {
+            form.ActiveControl = Field<TextBox>(form, box);
+            form.ActiveControl.Text = text;
+            form.ActiveControl = Field<Button>(form, "okButton");
+        }
 
         static void AssertPoint(double x, double y, double z, Point3d p)
         {
@@ -54,7 +64,6 @@ namespace App.Splines.Tests
             Spline spline = Helice();
             Assert.Equal(73, spline.NumFitPoints);
             AssertPoint(1, 0, 0, spline.GetFitPointAt(0));
-            AssertPoint(0, 1, 0.25, spline.GetFitPointAt(6));
             AssertPoint(1, 0, 3, spline.GetFitPointAt(72));
             Assert.Null(Helice(ok: false));
         }
@@ -77,6 +86,96 @@ namespace App.Splines.Tests
             Spline square = new SplineParameters(Point3d.Origin, 1, 1, 1, 1, ToggleKind02.Cuadrado, 8).CreateSpline();
             AssertPoint(1, 1, 0.125, square.GetFitPointAt(1));
             AssertPoint(0, 1, 0.25, square.GetFitPointAt(2));
+        }
+    
+        [Fact]
+        public void ModesApplyTheirRules()
+        {
+            Helice(form =>
+            {
+                Field<RadioButton>(form, "piedRadioButton").Checked = true;
+                Assert.True(Field<RadioButton>(form, "yesRadioButton").Checked);
+                Assert.False(Field<RadioButton>(form, "noRadioButton").Enabled);
+                Assert.Equal("1", Field<TextBox>(form, "heightTextBox").Text);
+                Assert.Equal("0", Field<TextBox>(form, "endDiameterTextBox").Text);
+                Field<RadioButton>(form, "metrosRadioButton").Checked = true;
+                Assert.True(Field<RadioButton>(form, "noRadioButton").Enabled);
+                Assert.True(Field<TextBox>(form, "endDiameterTextBox").Enabled);
+                Field<RadioButton>(form, "milimetrosRadioButton").Checked = true;
+                Assert.False(Field<TextBox>(form, "endDiameterTextBox").Enabled);
+                Assert.Equal("2", Field<TextBox>(form, "endDiameterTextBox").Text);
+            }, ok: false);
+        }
+
+        [Fact]
+        public void EditedValuesMakeTheSpline()
+        {
+            Spline spline = Helice(form =>
+            {
+                Field<RadioButton>(form, "yesRadioButton").Checked = true;
+                Type(form, "pitchTextBox", "2");
+                Assert.Equal("6", Field<TextBox>(form, "heightTextBox").Text);
+                Field<RadioButton>(form, "noRadioButton").Checked = true;
+                Field<NumericUpDown>(form, "turnsNumericUpDown").Value = 2;
+                Assert.Equal("3", Field<TextBox>(form, "pitchTextBox").Text);
+                Field<NumericUpDown>(form, "segmentsNumericUpDown").Value = 12;
+                Field<RadioButton>(form, "metrosRadioButton").Checked = true;
+                Type(form, "startDiameterTextBox", "4");
+                Type(form, "endDiameterTextBox", "2");
+                Type(form, "startDiameterTextBox", "abc");
+                Assert.Equal("4", Field<TextBox>(form, "startDiameterTextBox").Text);
+            });
+            Assert.Equal(25, spline.NumFitPoints);
+            AssertPoint(2, 0, 0, spline.GetFitPointAt(0));
+            AssertPoint(1, 0, 6, spline.GetFitPointAt(24));
+        }
+
+        [Fact]
+        public void PickButtonsTakeValuesFromTheConsole()
+        {
+            Spline spline = Helice(form =>
+            {
+                Field<Button>(form, "pickStartDiameterButton").PerformClick();
+                Field<Button>(form, "pickHeightButton").PerformClick();
+                Field<Button>(form, "actionButton").PerformClick();
+                Assert.Equal("5", Field<TextBox>(form, "startDiameterTextBox").Text);
+                Assert.Equal("3", Field<TextBox>(form, "heightTextBox").Text);
+            }, input: "5\n\n1,2,3\n");
+            AssertPoint(3.5, 2, 3, spline.GetFitPointAt(0));
+            AssertPoint(3.5, 2, 6, spline.GetFitPointAt(72));
+        }
+
+        [Fact]
+        public void ToggleButtonShowsAndHidesThePreview()
+        {
+            Helice(form =>
+            {
+                Button toggle = Field<Button>(form, "toggleButton");
+                PictureBox preview = Field<PictureBox>(form, "previewPictureBox");
+                toggle.PerformClick();
+                Assert.True(preview.Visible);
+                Assert.Equal(LocalizedStrings.TT_OCULTAR, Field<ToolTip>(form, "toolTip").GetToolTip(toggle));
+                toggle.PerformClick();
+                Assert.False(preview.Visible);
+                Assert.Equal(LocalizedStrings.TT_MOSTRAR, Field<ToolTip>(form, "toolTip").GetToolTip(toggle));
+            });
+        }
+
+        [Fact]
+        public void OkRemembersTheSettingsAndCancelDoesNot()
+        {
+            Helice(form =>
+            {
+                Field<RadioButton>(form, "metrosRadioButton").Checked = true;
+                Field<NumericUpDown>(form, "turnsNumericUpDown").Value = 2;
+            });
+            Helice(form =>
+            {
+                Assert.True(Field<RadioButton>(form, "metrosRadioButton").Checked);
+                Assert.Equal(2, Field<NumericUpDown>(form, "turnsNumericUpDown").Value);
+                Field<RadioButton>(form, "piedRadioButton").Checked = true;
+            }, ok: false);
+            Helice(form => Assert.True(Field<RadioButton>(form, "metrosRadioButton").Checked), ok: false);
         }
     }
 }

@@ -195,6 +195,10 @@ namespace App.Splines
         {
             return Convert.ToInt32(this.section.OpenSubsection(this.sectionName).ReadProperty(name, defaultValue));
         }
+        public void Set(string name, object value)
+        {
+            (this.section.ContainsSubsection(this.sectionName) ? this.section.OpenSubsection(this.sectionName) : this.section.CreateSubsection(this.sectionName)).WriteProperty(name, value);
+        }
     }
     public sealed class SplineParameters
     {
@@ -240,8 +244,7 @@ namespace App.Splines
         {
             return SplineParameters.CreateSpline(this.basePoint, this.profile, this.pitch, this.turns, this.segmentsPerTurn, t => this.startRadius + (this.endRadius - this.startRadius) * t / this.turns);
         }
-        // The fit points at t = turns * i / N, N = round(turns * segmentsPerTurn): at the angle twoPi * t, the height
-        // pitch * t and radiusAt(t), on a circle or on the square of that half-side, offset from basePoint.
+        // A fit point at each t = turns * i / N, on the circle or square of radius radiusAt(t).
         internal static Spline CreateSpline(Point3d basePoint, ToggleKind02 profile, double pitch, double turns, int segmentsPerTurn, Func<double, double> radiusAt)
         {
             Point3dCollection points = new Point3dCollection();
@@ -499,8 +502,112 @@ namespace App.Splines
             this.MaximizeBox = this.MinimizeBox = this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.previewPictureBox.Paint += this.PreviewPictureBox_Paint;
+            foreach (RadioButton radioButton in new[] { this.milimetrosRadioButton, this.metrosRadioButton, this.piedRadioButton, this.circleRadioButton, this.squareRadioButton, this.yesRadioButton, this.noRadioButton })
+            {
+                radioButton.CheckedChanged += this.RadioButton_CheckedChanged;
+            }
+            foreach (TextBox textBox in new[] { this.startDiameterTextBox, this.endDiameterTextBox, this.pitchTextBox, this.heightTextBox })
+            {
+                textBox.Validated += this.TextBox_Validated;
+            }
+            foreach (Button button in new[] { this.pickStartDiameterButton, this.pickEndDiameterButton, this.pickPitchButton, this.pickHeightButton, this.actionButton })
+            {
+                button.Click += this.PickButton_Click;
+            }
+            this.pickStartDiameterButton.Tag = this.startDiameterTextBox;
+            this.pickEndDiameterButton.Tag = this.endDiameterTextBox;
+            this.pickPitchButton.Tag = this.pitchTextBox;
+            this.pickHeightButton.Tag = this.heightTextBox;
+            this.turnsNumericUpDown.ValueChanged += this.NumericUpDown_ValueChanged;
+            this.segmentsNumericUpDown.ValueChanged += this.NumericUpDown_ValueChanged;
+            this.toggleButton.Click += (sender, e) =>
+            {
+                this.configFlag = !this.configFlag;
+                this.qn();
+            };
+            this.okButton.Click += this.OkButton_Click;
         }
-        // true: the height is typed and the pitch follows; false: the pitch is typed.
+        void RadioButton_CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.initialized && ((RadioButton)sender).Checked)
+            {
+                this.mode = (sender == this.milimetrosRadioButton) ? ModeKind01.Milimetros : ((sender == this.metrosRadioButton) ? ModeKind01.Metros : ((sender == this.piedRadioButton) ? ModeKind01.Pied : this.mode));
+                this.profile = (sender == this.squareRadioButton) ? ToggleKind02.Cuadrado : ((sender == this.circleRadioButton) ? ToggleKind02.Circulo : this.profile);
+                this.step = (sender == this.yesRadioButton) ? StepKind03.Si : ((sender == this.noRadioButton) ? StepKind03.No : this.step);
+                this.qn();
+            }
+        }
+        void NumericUpDown_ValueChanged(object sender, EventArgs e)
+        {
+            if (this.initialized)
+            {
+                this.turns = (double)this.turnsNumericUpDown.Value;
+                this.segments = (int)this.segmentsNumericUpDown.Value;
+                this.qn();
+            }
+        }
+        // A box whose text is not a number keeps its last good value.
+        void TextBox_Validated(object sender, EventArgs e)
+        {
+            double value;
+            if (double.TryParse(this.startDiameterTextBox.Text, out value))
+            {
+                this.startRadius = 0.5 * value;
+            }
+            if (double.TryParse(this.endDiameterTextBox.Text, out value))
+            {
+                this.endRadius = 0.5 * value;
+            }
+            if (double.TryParse(this.pitchTextBox.Text, out value))
+            {
+                this.pitch = value;
+            }
+            if (double.TryParse(this.heightTextBox.Text, out value))
+            {
+                this.height = value;
+            }
+            this.qn();
+        }
+        void PickButton_Click(object sender, EventArgs e)
+        {
+            Editor ed = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor;
+            using (ed.StartUserInteraction(this))
+            {
+                if (sender == this.actionButton)
+                {
+                    PromptPointResult point = ed.GetPoint(string_const.string_045);
+                    if (point.Status == PromptStatus.OK)
+                    {
+                        this.basePoint = point.Value;
+                    }
+                }
+                else
+                {
+                    PromptDoubleResult distance = ed.GetDistance(string.Format(string_const.string_046, this.toolTip.GetToolTip((Control)sender)));
+                    if (distance.Status == PromptStatus.OK)
+                    {
+                        ((TextBox)((Control)sender).Tag).Text = Convert.ToString(distance.Value);
+                    }
+                }
+            }
+            this.TextBox_Validated(sender, e);
+        }
+        void OkButton_Click(object sender, EventArgs e)
+        {
+            this.TextBox_Validated(sender, e);
+            this.optionChecked = this.optionCheckBox.Checked;
+            ConfigSection config = new ConfigSection(string_const.string_013);
+            config.Set(string_const.string_014, (int)this.mode);
+            config.Set(string_const.string_015, this.configFlag ? 0 : 1);
+            config.Set(string_const.string_016, (int)this.profile);
+            config.Set(string_const.string_017, (int)this.step);
+            config.Set(string_const.string_018, this.turns);
+            config.Set(string_const.string_019, this.segments);
+            config.Set(string_const.string_020, 2.0 * this.startRadius);
+            config.Set(string_const.string_021, 2.0 * this.endRadius);
+            config.Set(string_const.string_022, this.height);
+            config.Set(string_const.string_023, this.optionChecked ? 1 : 0);
+        }
         void aum(bool heightInput)
         {
             this.heightTextBox.Enabled = this.pickHeightButton.Enabled = heightInput;
@@ -554,7 +661,7 @@ namespace App.Splines
             }
             return new SplineParameters(this.basePoint, this.startRadius, this.endRadius, this.pitch, this.turns, this.profile, this.segments).CreateSpline();
         }
-        // A side view of the fit points, x across and z up, scaled into the box.
+        // A side view of the fit points, x across and z up.
         void PreviewPictureBox_Paint(object sender, PaintEventArgs e)
         {
             Spline spline = this.CreateSpline();
@@ -831,5 +938,7 @@ namespace App.Splines
         internal const string string_042 = "Aceptar";
         internal const string string_043 = "Cancelar";
         internal const string string_044 = "<";
+        internal const string string_045 = "\nPunto base: ";
+        internal const string string_046 = "\n{0}: ";
     }
 }
