@@ -177,5 +177,20 @@ namespace App.Splines.Tests
             }, ok: false);
             Helice(form => Assert.True(Field<RadioButton>(form, "metrosRadioButton").Checked), ok: false);
         }
+
+        [Fact]
+        public void RotateOnInsertTurnsTheHelixByTheTypedAngle()
+        {
+            Spline spline = Helice(form => Field<CheckBox>(form, "optionCheckBox").Checked = true, input: "90\n");
+            AssertPoint(0, 1, 0, spline.GetFitPointAt(0));
+            AssertPoint(0, 1, 3, spline.GetFitPointAt(72));
+        }
+
+        [Fact]
+        public void RotateOnInsertKeepsTheHelixOnANullResponse()
+        {
+            Spline spline = Helice(form => Field<CheckBox>(form, "optionCheckBox").Checked = true, input: "\n");
+            AssertPoint(1, 0, 0, spline.GetFitPointAt(0));
+        }
     }
 }

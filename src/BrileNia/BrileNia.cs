@@ -157,6 +157,14 @@ namespace App.Splines
                     return;
                 }
                 Entity entity = form.CreateSpline();
+                if (form.optionChecked)
+                {
+                    SplineJig jig = new SplineJig(form.basePoint, 0.0, document.Editor.CurrentUserCoordinateSystem, (Spline)entity);
+                    if (document.Editor.Drag(jig).Status == PromptStatus.OK)
+                    {
+                        entity = jig.GetEntity();
+                    }
+                }
                 using (Transaction transaction = document.Database.TransactionManager.StartTransaction())
                 {
                     BlockTableRecord modelSpace = (BlockTableRecord)transaction.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(document.Database), OpenMode.ForWrite);
