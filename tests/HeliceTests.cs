@@ -184,6 +184,13 @@ namespace App.Splines.Tests
             Spline spline = Helice(form => Field<CheckBox>(form, "optionCheckBox").Checked = true, input: "90\n");
             AssertPoint(0, 1, 0, spline.GetFitPointAt(0));
             AssertPoint(0, 1, 3, spline.GetFitPointAt(72));
+            // The cursor back at zero turns the helix back.
+            Console.SetIn(new StringReader("90\n0\n"));
+            var jig = new SplineJig(Point3d.Origin, 0, Matrix3d.Identity, spline);
+            var editor = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor;
+            editor.Drag(jig);
+            editor.Drag(jig);
+            AssertPoint(0, 1, 0, ((Spline)jig.GetEntity()).GetFitPointAt(0));
         }
 
         [Fact]

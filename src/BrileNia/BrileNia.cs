@@ -729,7 +729,7 @@ namespace App.Splines
         }
         protected override bool Update()
         {
-            double num = this.newAngle;
+            double num = Math.Abs(this.newAngle - this.currentAngle);
             Autodesk.AutoCAD.Geometry.Tolerance tolerance = Autodesk.AutoCAD.Geometry.Tolerance.Global;
             if (num > tolerance.EqualPoint)
             {
