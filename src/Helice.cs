@@ -217,7 +217,7 @@ namespace App.Splines
         double endRadius;
         double turns;
         double height;
-        ToggleKind02 profile;
+        ToggleKind profile;
         Autodesk.AutoCAD.Geometry.Point3d basePoint;
         public SplineParameters()
         {
@@ -226,7 +226,7 @@ namespace App.Splines
             startRadius = 1d;
             endRadius = 1d;
             turns = 3d;
-            profile = ToggleKind02.Circulo;
+            profile = ToggleKind.Circulo;
             basePoint = Autodesk.AutoCAD.Geometry.Point3d.Origin;
             height = pitch * turns;
         }
@@ -236,7 +236,7 @@ namespace App.Splines
             double endRadius,
             double pitch,
             double turns,
-            ToggleKind02 profile,
+            ToggleKind profile,
             int segmentsPerTurn)
         {
             this.segmentsPerTurn = segmentsPerTurn;
@@ -253,14 +253,14 @@ namespace App.Splines
             return SplineParameters.CreateSpline(this.basePoint, this.profile, this.pitch, this.turns, this.segmentsPerTurn, t => this.startRadius + (this.endRadius - this.startRadius) * t / this.turns);
         }
         // A fit point at each t = turns * i / N, on the circle or square of radius radiusAt(t).
-        internal static Spline CreateSpline(Point3d basePoint, ToggleKind02 profile, double pitch, double turns, int segmentsPerTurn, Func<double, double> radiusAt)
+        internal static Spline CreateSpline(Point3d basePoint, ToggleKind profile, double pitch, double turns, int segmentsPerTurn, Func<double, double> radiusAt)
         {
             Point3dCollection points = new Point3dCollection();
             int count = (int)Math.Round(turns * segmentsPerTurn);
             for (int i = 0; i <= count; i++)
             {
                 double t = turns * i / count, angle = twoPi * t;
-                double radius = radiusAt(t) / ((profile == ToggleKind02.Cuadrado) ? Math.Max(Math.Abs(Math.Cos(angle)), Math.Abs(Math.Sin(angle))) : 1.0);
+                double radius = radiusAt(t) / ((profile == ToggleKind.Cuadrado) ? Math.Max(Math.Abs(Math.Cos(angle)), Math.Abs(Math.Sin(angle))) : 1.0);
                 points.Add(basePoint + new Vector3d(radius * Math.Cos(angle), radius * Math.Sin(angle), pitch * t));
             }
             return new Spline(points, 4, 0.0);
@@ -321,10 +321,10 @@ namespace App.Splines
         double endRadius;
         double turns;
         double height;
-        ToggleKind02 profile;
+        ToggleKind profile;
         internal Autodesk.AutoCAD.Geometry.Point3d basePoint;
-        StepKind03 step;
-        ModeKind01 mode;
+        StepKind step;
+        ModeKind mode;
         bool initialized;
         internal bool optionChecked;
         bool configFlag;
@@ -346,9 +346,9 @@ namespace App.Splines
             this.endRadius = 1.0;
             this.pitch = 1.0;
             this.height = 3.0;
-            this.mode = ModeKind01.Milimetros;
-            this.profile = ToggleKind02.Circulo;
-            this.step = StepKind03.No;
+            this.mode = ModeKind.Milimetros;
+            this.profile = ToggleKind.Circulo;
+            this.step = StepKind.No;
             this.optionChecked = false;
             try
             {
@@ -356,18 +356,18 @@ namespace App.Splines
                 switch (@object.aui(string_const.string_014))
                 {
                     case 0:
-                        this.mode = ModeKind01.Milimetros;
+                        this.mode = ModeKind.Milimetros;
                         break;
                     case 1:
-                        this.mode = ModeKind01.Metros;
+                        this.mode = ModeKind.Metros;
                         break;
                     default:
-                        this.mode = ModeKind01.Pied;
+                        this.mode = ModeKind.Pied;
                         break;
                 }
                 this.configFlag = (@object.aui(string_const.string_015) == 0);
-                this.profile = ((@object.aui(string_const.string_016) == 0) ? ToggleKind02.Cuadrado : ToggleKind02.Circulo);
-                this.step = ((@object.aui(string_const.string_017) == 0) ? StepKind03.No : StepKind03.Si);
+                this.profile = ((@object.aui(string_const.string_016) == 0) ? ToggleKind.Cuadrado : ToggleKind.Circulo);
+                this.step = ((@object.aui(string_const.string_017) == 0) ? StepKind.No : StepKind.Si);
                 this.turns = @object.nz(string_const.string_018, 3.0);
                 this.segments = @object.ny(string_const.string_019, 24);
                 this.startRadius = 0.5 * @object.nz(string_const.string_020, 2.0);
@@ -378,11 +378,11 @@ namespace App.Splines
             catch
             {
             }
-            if (this.mode == ModeKind01.Milimetros)
+            if (this.mode == ModeKind.Milimetros)
             {
                 this.endRadius = this.startRadius;
             }
-            else if (this.mode == ModeKind01.Pied)
+            else if (this.mode == ModeKind.Pied)
             {
                 if (this.endRadius >= this.startRadius)
                 {
@@ -405,18 +405,18 @@ namespace App.Splines
             this.optionCheckBox.Checked = this.optionChecked;
             switch (this.mode)
             {
-                case ModeKind01.Milimetros:
+                case ModeKind.Milimetros:
                     this.milimetrosRadioButton.Checked = true;
                     break;
-                case ModeKind01.Metros:
+                case ModeKind.Metros:
                     this.metrosRadioButton.Checked = true;
                     break;
                 default:
                     this.piedRadioButton.Checked = true;
-                    this.step = StepKind03.Si;
+                    this.step = StepKind.Si;
                     break;
             }
-            if (this.profile == ToggleKind02.Cuadrado)
+            if (this.profile == ToggleKind.Cuadrado)
             {
                 this.squareRadioButton.Checked = true;
             }
@@ -424,7 +424,7 @@ namespace App.Splines
             {
                 this.circleRadioButton.Checked = true;
             }
-            if (this.step == StepKind03.No)
+            if (this.step == StepKind.No)
             {
                 this.noRadioButton.Checked = true;
                 this.aum(true);
@@ -433,7 +433,7 @@ namespace App.Splines
             {
                 this.yesRadioButton.Checked = true;
                 this.aum(false);
-                if (this.mode == ModeKind01.Pied)
+                if (this.mode == ModeKind.Pied)
                 {
                     this.noRadioButton.Enabled = false;
                 }
@@ -539,9 +539,9 @@ namespace App.Splines
         {
             if (this.initialized && ((RadioButton)sender).Checked)
             {
-                this.mode = (sender == this.milimetrosRadioButton) ? ModeKind01.Milimetros : ((sender == this.metrosRadioButton) ? ModeKind01.Metros : ((sender == this.piedRadioButton) ? ModeKind01.Pied : this.mode));
-                this.profile = (sender == this.squareRadioButton) ? ToggleKind02.Cuadrado : ((sender == this.circleRadioButton) ? ToggleKind02.Circulo : this.profile);
-                this.step = (sender == this.yesRadioButton) ? StepKind03.Si : ((sender == this.noRadioButton) ? StepKind03.No : this.step);
+                this.mode = (sender == this.milimetrosRadioButton) ? ModeKind.Milimetros : ((sender == this.metrosRadioButton) ? ModeKind.Metros : ((sender == this.piedRadioButton) ? ModeKind.Pied : this.mode));
+                this.profile = (sender == this.squareRadioButton) ? ToggleKind.Cuadrado : ((sender == this.circleRadioButton) ? ToggleKind.Circulo : this.profile);
+                this.step = (sender == this.yesRadioButton) ? StepKind.Si : ((sender == this.noRadioButton) ? StepKind.No : this.step);
                 this.qn();
             }
         }
@@ -624,23 +624,23 @@ namespace App.Splines
         void qn()
         {
             this.initialized = false;
-            if (this.mode == ModeKind01.Milimetros)
+            if (this.mode == ModeKind.Milimetros)
             {
                 this.endRadius = this.startRadius;
             }
-            else if (this.mode == ModeKind01.Pied)
+            else if (this.mode == ModeKind.Pied)
             {
-                this.step = StepKind03.Si;
+                this.step = StepKind.Si;
                 if (this.endRadius >= this.startRadius)
                 {
                     this.endRadius = 0.0;
                 }
             }
-            if (this.step == StepKind03.Si)
+            if (this.step == StepKind.Si)
             {
                 this.height = this.pitch * this.turns;
             }
-            if (this.mode == ModeKind01.Pied)
+            if (this.mode == ModeKind.Pied)
             {
                 this.height = Math.Min(this.height, this.startRadius);
             }
@@ -649,11 +649,11 @@ namespace App.Splines
             this.endDiameterTextBox.Text = Convert.ToString(this.endRadius * 2.0);
             this.pitchTextBox.Text = Convert.ToString(this.pitch);
             this.heightTextBox.Text = Convert.ToString(this.height);
-            this.yesRadioButton.Checked = (this.step == StepKind03.Si);
-            this.noRadioButton.Checked = (this.step == StepKind03.No);
-            this.noRadioButton.Enabled = (this.mode != ModeKind01.Pied);
-            this.endDiameterTextBox.Enabled = this.pickEndDiameterButton.Enabled = (this.mode == ModeKind01.Metros);
-            this.aum(this.step == StepKind03.No);
+            this.yesRadioButton.Checked = (this.step == StepKind.Si);
+            this.noRadioButton.Checked = (this.step == StepKind.No);
+            this.noRadioButton.Enabled = (this.mode != ModeKind.Pied);
+            this.endDiameterTextBox.Enabled = this.pickEndDiameterButton.Enabled = (this.mode == ModeKind.Metros);
+            this.aum(this.step == StepKind.No);
             this.previewPictureBox.Visible = this.configFlag;
             this.ClientSize = new Size(this.configFlag ? 480 : 264, 406);
             this.toggleButton.Image = this.configFlag ? LocalizedStrings.Contraer : LocalizedStrings.Expandir;
@@ -663,7 +663,7 @@ namespace App.Splines
         }
         internal Spline CreateSpline()
         {
-            if (this.mode == ModeKind01.Pied)
+            if (this.mode == ModeKind.Pied)
             {
                 return new SplineDefinition(this.basePoint, this.startRadius, this.height, this.turns, this.profile, this.segments).CreateSpline();
             }
@@ -760,7 +760,7 @@ namespace App.Splines
         {
             StreamCache.lowerBound = int.MaxValue;
             StreamCache.upperBound = int.MinValue;
-            StreamCache.syncRoot = Singleton47.apq();
+            StreamCache.syncRoot = Singleton.Instance();
         }
         internal static byte[] rp(System.IO.Stream stream)
         {
@@ -771,12 +771,12 @@ namespace App.Splines
             }
         }
     }
-    internal static class Singleton47
+    internal static class Singleton
     {
         static readonly object lockObject = new object();
-        internal static object apq()
+        internal static object Instance()
         {
-            return Singleton47.lockObject;
+            return Singleton.lockObject;
         }
     }
     public sealed class SplineDefinition
@@ -795,7 +795,7 @@ namespace App.Splines
 
         double height;
 
-        ToggleKind02 profile;
+        ToggleKind profile;
 
         Autodesk.AutoCAD.Geometry.Point3d basePoint;
         public SplineDefinition()
@@ -804,7 +804,7 @@ namespace App.Splines
             this.segmentsPerTurn = 24;
             this.radius = 1.0;
             this.turns = 3.0;
-            this.profile = ToggleKind02.Circulo;
+            this.profile = ToggleKind.Circulo;
             this.basePoint = Autodesk.AutoCAD.Geometry.Point3d.Origin;
         }
         public SplineDefinition(
@@ -812,7 +812,7 @@ namespace App.Splines
             double radius,
             double height,
             double turns,
-            ToggleKind02 profile,
+            ToggleKind profile,
             int segmentsPerTurn)
         {
             this.basePoint = basePoint;

@@ -71,19 +71,19 @@ namespace App.Splines.Tests
         [Fact]
         public void ShapesFollowTheirRadiusAndProfile()
         {
-            Spline cone = new SplineParameters(new Point3d(1, 1, 1), 2, 1, 3, 2, ToggleKind02.Circulo, 12).CreateSpline();
+            Spline cone = new SplineParameters(new Point3d(1, 1, 1), 2, 1, 3, 2, ToggleKind.Circulo, 12).CreateSpline();
             Assert.Equal(25, cone.NumFitPoints);
             AssertPoint(3, 1, 1, cone.GetFitPointAt(0));
             AssertPoint(2.5, 1, 4, cone.GetFitPointAt(12));
             AssertPoint(2, 1, 7, cone.GetFitPointAt(24));
-            Spline sphere = new SplineDefinition(Point3d.Origin, 2, 1.5, 3, ToggleKind02.Circulo, 24).CreateSpline();
+            Spline sphere = new SplineDefinition(Point3d.Origin, 2, 1.5, 3, ToggleKind.Circulo, 24).CreateSpline();
             for (int i = 0; i < sphere.NumFitPoints; i++)
             {
                 Point3d p = sphere.GetFitPointAt(i);
                 Assert.Equal(2, Math.Sqrt(p.X * p.X + p.Y * p.Y + p.Z * p.Z), 9);
             }
             AssertPoint(Math.Sqrt(4 - 2.25), 0, 1.5, sphere.GetFitPointAt(72));
-            Spline square = new SplineParameters(Point3d.Origin, 1, 1, 1, 1, ToggleKind02.Cuadrado, 8).CreateSpline();
+            Spline square = new SplineParameters(Point3d.Origin, 1, 1, 1, 1, ToggleKind.Cuadrado, 8).CreateSpline();
             AssertPoint(1, 1, 0.125, square.GetFitPointAt(1));
             AssertPoint(0, 1, 0.25, square.GetFitPointAt(2));
         }
