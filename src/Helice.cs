@@ -36,7 +36,7 @@ namespace App.Splines
                     if (string.Compare(assemblyName, resourceName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
                         stream = assembly.GetManifestResourceStream(resourceName);
-                        assemblyBytes = StreamCache.rp(stream);
+                        assemblyBytes = StreamCache.ReadAllBytes(stream);
                         AssemblyLoader.loadedAssembly = Assembly.Load(assemblyBytes);
                         return;
                     }
@@ -191,15 +191,15 @@ namespace App.Splines
             this.sectionName = name;
             this.section = Autodesk.AutoCAD.ApplicationServices.Application.UserConfigurationManager.OpenCurrentProfile();
         }
-        public int aui(string name)
+        public int GetInt(string name)
         {
             return Convert.ToInt32(this.section.OpenSubsection(this.sectionName).ReadProperty(name, 0));
         }
-        public double nz(string name, double defaultValue)
+        public double GetDouble(string name, double defaultValue)
         {
             return Convert.ToDouble(this.section.OpenSubsection(this.sectionName).ReadProperty(name, defaultValue));
         }
-        public int ny(string name, int defaultValue)
+        public int GetInt(string name, int defaultValue)
         {
             return Convert.ToInt32(this.section.OpenSubsection(this.sectionName).ReadProperty(name, defaultValue));
         }
@@ -275,7 +275,7 @@ namespace App.Splines
             {
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 System.IO.Stream stream = assembly.GetManifestResourceStream(string.Concat(assembly.GetName().Name, assembly.GetName().Name));
-                EmbeddedResourceBytes.resourceBytes = StreamCache.rp(stream);
+                EmbeddedResourceBytes.resourceBytes = StreamCache.ReadAllBytes(stream);
             }
         }
     }
@@ -332,7 +332,7 @@ namespace App.Splines
         static Autodesk.Windows.TaskDialogCallback taskDialogCallback;
         public SplineSettingsForm()
         {
-            this.ql();
+            this.InitializeComponent();
             this.Text = string_const.string_012;
             this.initialized = false;
             this.pickStartDiameterButton.BackColor = Color.Transparent;
@@ -353,7 +353,7 @@ namespace App.Splines
             try
             {
                 ConfigSection @object = new ConfigSection(string_const.string_013);
-                switch (@object.aui(string_const.string_014))
+                switch (@object.GetInt(string_const.string_014))
                 {
                     case 0:
                         this.mode = ModeKind.Milimetros;
@@ -365,15 +365,15 @@ namespace App.Splines
                         this.mode = ModeKind.Pied;
                         break;
                 }
-                this.configFlag = (@object.aui(string_const.string_015) == 0);
-                this.profile = ((@object.aui(string_const.string_016) == 0) ? ToggleKind.Cuadrado : ToggleKind.Circulo);
-                this.step = ((@object.aui(string_const.string_017) == 0) ? StepKind.No : StepKind.Si);
-                this.turns = @object.nz(string_const.string_018, 3.0);
-                this.segments = @object.ny(string_const.string_019, 24);
-                this.startRadius = 0.5 * @object.nz(string_const.string_020, 2.0);
-                this.endRadius = 0.5 * @object.nz(string_const.string_021, 2.0);
-                this.height = @object.nz(string_const.string_022, 3.0);
-                this.optionChecked = (@object.aui(string_const.string_023) == 1);
+                this.configFlag = (@object.GetInt(string_const.string_015) == 0);
+                this.profile = ((@object.GetInt(string_const.string_016) == 0) ? ToggleKind.Cuadrado : ToggleKind.Circulo);
+                this.step = ((@object.GetInt(string_const.string_017) == 0) ? StepKind.No : StepKind.Si);
+                this.turns = @object.GetDouble(string_const.string_018, 3.0);
+                this.segments = @object.GetInt(string_const.string_019, 24);
+                this.startRadius = 0.5 * @object.GetDouble(string_const.string_020, 2.0);
+                this.endRadius = 0.5 * @object.GetDouble(string_const.string_021, 2.0);
+                this.height = @object.GetDouble(string_const.string_022, 3.0);
+                this.optionChecked = (@object.GetInt(string_const.string_023) == 1);
             }
             catch
             {
@@ -427,12 +427,12 @@ namespace App.Splines
             if (this.step == StepKind.No)
             {
                 this.noRadioButton.Checked = true;
-                this.aum(true);
+                this.EnableHeightInput(true);
             }
             else
             {
                 this.yesRadioButton.Checked = true;
-                this.aum(false);
+                this.EnableHeightInput(false);
                 if (this.mode == ModeKind.Pied)
                 {
                     this.noRadioButton.Enabled = false;
@@ -444,7 +444,7 @@ namespace App.Splines
             this.toolTip.SetToolTip(this.pickStartDiameterButton, LocalizedStrings.TT_INICIAL);
             this.toolTip.SetToolTip(this.pickEndDiameterButton, LocalizedStrings.TT_FINAL);
             this.initialized = true;
-            this.qn();
+            this.UpdateControls();
         }
         protected override void Dispose(bool disposing)
         {
@@ -464,7 +464,7 @@ namespace App.Splines
             parent.Controls.Add(control);
             return control;
         }
-        void ql()
+        void InitializeComponent()
         {
             this.modeGroupBox = this.Place(this, new GroupBox(), string_const.string_024, 8, 8, 120, 92);
             this.milimetrosRadioButton = this.Place(this.modeGroupBox, new RadioButton(), string_const.string_025, 10, 18, 105, 22);
@@ -531,7 +531,7 @@ namespace App.Splines
             this.toggleButton.Click += (sender, e) =>
             {
                 this.configFlag = !this.configFlag;
-                this.qn();
+                this.UpdateControls();
             };
             this.okButton.Click += this.OkButton_Click;
         }
@@ -542,7 +542,7 @@ namespace App.Splines
                 this.mode = (sender == this.milimetrosRadioButton) ? ModeKind.Milimetros : ((sender == this.metrosRadioButton) ? ModeKind.Metros : ((sender == this.piedRadioButton) ? ModeKind.Pied : this.mode));
                 this.profile = (sender == this.squareRadioButton) ? ToggleKind.Cuadrado : ((sender == this.circleRadioButton) ? ToggleKind.Circulo : this.profile);
                 this.step = (sender == this.yesRadioButton) ? StepKind.Si : ((sender == this.noRadioButton) ? StepKind.No : this.step);
-                this.qn();
+                this.UpdateControls();
             }
         }
         void NumericUpDown_ValueChanged(object sender, EventArgs e)
@@ -551,7 +551,7 @@ namespace App.Splines
             {
                 this.turns = (double)this.turnsNumericUpDown.Value;
                 this.segments = (int)this.segmentsNumericUpDown.Value;
-                this.qn();
+                this.UpdateControls();
             }
         }
         // A box whose text is not a number keeps its last good value.
@@ -574,7 +574,7 @@ namespace App.Splines
             {
                 this.height = value;
             }
-            this.qn();
+            this.UpdateControls();
         }
         void PickButton_Click(object sender, EventArgs e)
         {
@@ -616,12 +616,12 @@ namespace App.Splines
             config.Set(string_const.string_022, this.height);
             config.Set(string_const.string_023, this.optionChecked ? 1 : 0);
         }
-        void aum(bool heightInput)
+        void EnableHeightInput(bool heightInput)
         {
             this.heightTextBox.Enabled = this.pickHeightButton.Enabled = heightInput;
             this.pitchTextBox.Enabled = this.pickPitchButton.Enabled = !heightInput;
         }
-        void qn()
+        void UpdateControls()
         {
             this.initialized = false;
             if (this.mode == ModeKind.Milimetros)
@@ -653,7 +653,7 @@ namespace App.Splines
             this.noRadioButton.Checked = (this.step == StepKind.No);
             this.noRadioButton.Enabled = (this.mode != ModeKind.Pied);
             this.endDiameterTextBox.Enabled = this.pickEndDiameterButton.Enabled = (this.mode == ModeKind.Metros);
-            this.aum(this.step == StepKind.No);
+            this.EnableHeightInput(this.step == StepKind.No);
             this.previewPictureBox.Visible = this.configFlag;
             this.ClientSize = new Size(this.configFlag ? 480 : 264, 406);
             this.toggleButton.Image = this.configFlag ? LocalizedStrings.Contraer : LocalizedStrings.Expandir;
@@ -762,7 +762,7 @@ namespace App.Splines
             StreamCache.upperBound = int.MinValue;
             StreamCache.syncRoot = Singleton.Instance();
         }
-        internal static byte[] rp(System.IO.Stream stream)
+        internal static byte[] ReadAllBytes(System.IO.Stream stream)
         {
             using (MemoryStream memoryStream = new MemoryStream())
             {
