@@ -29,15 +29,11 @@ namespace App.Splines
             {
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 string assemblyName = assembly.GetName().Name;
-                System.IO.Stream stream;
-                byte[] assemblyBytes;
                 foreach (string resourceName in assembly.GetManifestResourceNames())
                 {
                     if (string.Compare(assemblyName, resourceName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        stream = assembly.GetManifestResourceStream(resourceName);
-                        assemblyBytes = StreamCache.ReadAllBytes(stream);
-                        AssemblyLoader.loadedAssembly = Assembly.Load(assemblyBytes);
+                        AssemblyLoader.loadedAssembly = Assembly.Load(StreamCache.ReadAllBytes(assembly.GetManifestResourceStream(resourceName)));
                         return;
                     }
                 }
@@ -61,8 +57,7 @@ namespace App.Splines
             {
                 if (LocalizedStrings.resourceMan == null)
                 {
-                    ResourceManager resourceManager = new ResourceManager(string_const.string_001, typeof(LocalizedStrings).Assembly);
-                    LocalizedStrings.resourceMan = resourceManager;
+                    LocalizedStrings.resourceMan = new ResourceManager(string_const.string_001, typeof(LocalizedStrings).Assembly);
                 }
                 return LocalizedStrings.resourceMan;
             }
@@ -83,8 +78,7 @@ namespace App.Splines
         {
             get
             {
-                object @object = LocalizedStrings.ResourceManager.GetObject(string_const.string_002, LocalizedStrings.resourceCulture);
-                return (Bitmap)@object;
+                return (Bitmap)LocalizedStrings.ResourceManager.GetObject(string_const.string_002, LocalizedStrings.resourceCulture);
             }
         }
 
@@ -92,8 +86,7 @@ namespace App.Splines
         {
             get
             {
-                object @object = LocalizedStrings.ResourceManager.GetObject(string_const.string_003, LocalizedStrings.resourceCulture);
-                return (Bitmap)@object;
+                return (Bitmap)LocalizedStrings.ResourceManager.GetObject(string_const.string_003, LocalizedStrings.resourceCulture);
             }
         }
 
@@ -274,8 +267,7 @@ namespace App.Splines
             if (EmbeddedResourceBytes.resourceBytes == null)
             {
                 Assembly assembly = Assembly.GetExecutingAssembly();
-                System.IO.Stream stream = assembly.GetManifestResourceStream(string.Concat(assembly.GetName().Name, assembly.GetName().Name));
-                EmbeddedResourceBytes.resourceBytes = StreamCache.ReadAllBytes(stream);
+                EmbeddedResourceBytes.resourceBytes = StreamCache.ReadAllBytes(assembly.GetManifestResourceStream(string.Concat(assembly.GetName().Name, assembly.GetName().Name)));
             }
         }
     }
@@ -702,10 +694,7 @@ namespace App.Splines
         {
             this.basePoint = basePoint;
             this.lastAngle = (this.currentAngle = angle);
-            {
-                Autodesk.AutoCAD.Geometry.CoordinateSystem3d coordinateSystem = ucs.CoordinateSystem3d;
-                this.normal = coordinateSystem.Zaxis;
-            }
+            this.normal = ucs.CoordinateSystem3d.Zaxis;
         }
         protected override Autodesk.AutoCAD.EditorInput.SamplerStatus Sampler(Autodesk.AutoCAD.EditorInput.JigPrompts prompts)
         {
@@ -729,15 +718,11 @@ namespace App.Splines
         }
         protected override bool Update()
         {
-            double num = Math.Abs(this.newAngle - this.currentAngle);
-            Autodesk.AutoCAD.Geometry.Tolerance tolerance = Autodesk.AutoCAD.Geometry.Tolerance.Global;
-            if (num > tolerance.EqualPoint)
+            double angle = this.newAngle - this.currentAngle;
+            if (Math.Abs(angle) > Tolerance.Global.EqualPoint)
             {
-                Autodesk.AutoCAD.Geometry.Vector3d axis = this.normal;
-                double angle = this.newAngle - this.currentAngle;
-                Autodesk.AutoCAD.DatabaseServices.Entity entity = this.Entity;
-                this.rotation = Autodesk.AutoCAD.Geometry.Matrix3d.Rotation(angle, axis, this.basePoint);
-                entity.TransformBy(this.rotation);
+                this.rotation = Matrix3d.Rotation(angle, this.normal, this.basePoint);
+                this.Entity.TransformBy(this.rotation);
                 this.currentAngle = this.newAngle;
                 this.newAngle = 0.0;
             }
