@@ -150,7 +150,7 @@ namespace App.Splines
                     return;
                 }
                 Entity entity = form.CreateSpline();
-                if (form.optionChecked)
+                if (form.rotateOnInsert)
                 {
                     SplineJig jig = new SplineJig(form.basePoint, 0.0, document.Editor.CurrentUserCoordinateSystem, (Spline)entity);
                     if (document.Editor.Drag(jig).Status == PromptStatus.OK)
@@ -304,9 +304,9 @@ namespace App.Splines
         System.Windows.Forms.RadioButton noRadioButton;
         System.Windows.Forms.NumericUpDown segmentsNumericUpDown;
         System.Windows.Forms.NumericUpDown turnsNumericUpDown;
-        System.Windows.Forms.CheckBox optionCheckBox;
+        System.Windows.Forms.CheckBox rotateCheckBox;
 
-        Button actionButton;
+        Button basePointButton;
         double pitch;
         int segments;
         double startRadius;
@@ -318,8 +318,8 @@ namespace App.Splines
         StepKind step;
         ModeKind mode;
         bool initialized;
-        internal bool optionChecked;
-        bool configFlag;
+        internal bool rotateOnInsert;
+        bool showPreview;
         Autodesk.Internal.Windows.ControlToolTip toolTip;
         static Autodesk.Windows.TaskDialogCallback taskDialogCallback;
         public SplineSettingsForm()
@@ -341,11 +341,11 @@ namespace App.Splines
             this.mode = ModeKind.Milimetros;
             this.profile = ToggleKind.Circulo;
             this.step = StepKind.No;
-            this.optionChecked = false;
+            this.rotateOnInsert = false;
             try
             {
-                ConfigSection @object = new ConfigSection(string_const.string_013);
-                switch (@object.GetInt(string_const.string_014))
+                ConfigSection config = new ConfigSection(string_const.string_013);
+                switch (config.GetInt(string_const.string_014))
                 {
                     case 0:
                         this.mode = ModeKind.Milimetros;
@@ -357,15 +357,15 @@ namespace App.Splines
                         this.mode = ModeKind.Pied;
                         break;
                 }
-                this.configFlag = (@object.GetInt(string_const.string_015) == 0);
-                this.profile = ((@object.GetInt(string_const.string_016) == 0) ? ToggleKind.Cuadrado : ToggleKind.Circulo);
-                this.step = ((@object.GetInt(string_const.string_017) == 0) ? StepKind.No : StepKind.Si);
-                this.turns = @object.GetDouble(string_const.string_018, 3.0);
-                this.segments = @object.GetInt(string_const.string_019, 24);
-                this.startRadius = 0.5 * @object.GetDouble(string_const.string_020, 2.0);
-                this.endRadius = 0.5 * @object.GetDouble(string_const.string_021, 2.0);
-                this.height = @object.GetDouble(string_const.string_022, 3.0);
-                this.optionChecked = (@object.GetInt(string_const.string_023) == 1);
+                this.showPreview = (config.GetInt(string_const.string_015) == 0);
+                this.profile = ((config.GetInt(string_const.string_016) == 0) ? ToggleKind.Cuadrado : ToggleKind.Circulo);
+                this.step = ((config.GetInt(string_const.string_017) == 0) ? StepKind.No : StepKind.Si);
+                this.turns = config.GetDouble(string_const.string_018, 3.0);
+                this.segments = config.GetInt(string_const.string_019, 24);
+                this.startRadius = 0.5 * config.GetDouble(string_const.string_020, 2.0);
+                this.endRadius = 0.5 * config.GetDouble(string_const.string_021, 2.0);
+                this.height = config.GetDouble(string_const.string_022, 3.0);
+                this.rotateOnInsert = (config.GetInt(string_const.string_023) == 1);
             }
             catch
             {
@@ -394,7 +394,7 @@ namespace App.Splines
             this.endDiameterTextBox.Text = Convert.ToString(this.endRadius * 2.0);
             this.pitchTextBox.Text = Convert.ToString(this.pitch);
             this.heightTextBox.Text = Convert.ToString(this.height);
-            this.optionCheckBox.Checked = this.optionChecked;
+            this.rotateCheckBox.Checked = this.rotateOnInsert;
             switch (this.mode)
             {
                 case ModeKind.Milimetros:
@@ -484,8 +484,8 @@ namespace App.Splines
             this.noRadioButton = this.Place(this.heightGroupBox, new RadioButton(), string_const.string_039, 10, 44, 70, 24);
             this.heightTextBox = this.Place(this.heightGroupBox, new TextBox(), null, 84, 44, 120, 22);
             this.pickHeightButton = this.Place(this.heightGroupBox, new Button(), string_const.string_044, 210, 43, 28, 24);
-            this.optionCheckBox = this.Place(this, new CheckBox(), string_const.string_040, 8, 340, 140, 24);
-            this.actionButton = this.Place(this, new Button(), string_const.string_041, 156, 340, 100, 24);
+            this.rotateCheckBox = this.Place(this, new CheckBox(), string_const.string_040, 8, 340, 140, 24);
+            this.basePointButton = this.Place(this, new Button(), string_const.string_041, 156, 340, 100, 24);
             this.okButton = this.Place(this, new Button(), string_const.string_042, 8, 372, 84, 26);
             this.cancelButton = this.Place(this, new Button(), string_const.string_043, 100, 372, 84, 26);
             this.toggleButton = this.Place(this, new Button(), null, 228, 372, 28, 26);
@@ -510,7 +510,7 @@ namespace App.Splines
             {
                 textBox.Validated += this.TextBox_Validated;
             }
-            foreach (Button button in new[] { this.pickStartDiameterButton, this.pickEndDiameterButton, this.pickPitchButton, this.pickHeightButton, this.actionButton })
+            foreach (Button button in new[] { this.pickStartDiameterButton, this.pickEndDiameterButton, this.pickPitchButton, this.pickHeightButton, this.basePointButton })
             {
                 button.Click += this.PickButton_Click;
             }
@@ -522,7 +522,7 @@ namespace App.Splines
             this.segmentsNumericUpDown.ValueChanged += this.NumericUpDown_ValueChanged;
             this.toggleButton.Click += (sender, e) =>
             {
-                this.configFlag = !this.configFlag;
+                this.showPreview = !this.showPreview;
                 this.UpdateControls();
             };
             this.okButton.Click += this.OkButton_Click;
@@ -573,7 +573,7 @@ namespace App.Splines
             Editor ed = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor;
             using (ed.StartUserInteraction(this))
             {
-                if (sender == this.actionButton)
+                if (sender == this.basePointButton)
                 {
                     PromptPointResult point = ed.GetPoint(string_const.string_045);
                     if (point.Status == PromptStatus.OK)
@@ -595,10 +595,10 @@ namespace App.Splines
         void OkButton_Click(object sender, EventArgs e)
         {
             this.TextBox_Validated(sender, e);
-            this.optionChecked = this.optionCheckBox.Checked;
+            this.rotateOnInsert = this.rotateCheckBox.Checked;
             ConfigSection config = new ConfigSection(string_const.string_013);
             config.Set(string_const.string_014, (int)this.mode);
-            config.Set(string_const.string_015, this.configFlag ? 0 : 1);
+            config.Set(string_const.string_015, this.showPreview ? 0 : 1);
             config.Set(string_const.string_016, (int)this.profile);
             config.Set(string_const.string_017, (int)this.step);
             config.Set(string_const.string_018, this.turns);
@@ -606,7 +606,7 @@ namespace App.Splines
             config.Set(string_const.string_020, 2.0 * this.startRadius);
             config.Set(string_const.string_021, 2.0 * this.endRadius);
             config.Set(string_const.string_022, this.height);
-            config.Set(string_const.string_023, this.optionChecked ? 1 : 0);
+            config.Set(string_const.string_023, this.rotateOnInsert ? 1 : 0);
         }
         void EnableHeightInput(bool heightInput)
         {
@@ -646,10 +646,10 @@ namespace App.Splines
             this.noRadioButton.Enabled = (this.mode != ModeKind.Pied);
             this.endDiameterTextBox.Enabled = this.pickEndDiameterButton.Enabled = (this.mode == ModeKind.Metros);
             this.EnableHeightInput(this.step == StepKind.No);
-            this.previewPictureBox.Visible = this.configFlag;
-            this.ClientSize = new Size(this.configFlag ? 480 : 264, 406);
-            this.toggleButton.Image = this.configFlag ? LocalizedStrings.Contraer : LocalizedStrings.Expandir;
-            this.toolTip.SetToolTip(this.toggleButton, this.configFlag ? LocalizedStrings.TT_OCULTAR : LocalizedStrings.TT_MOSTRAR);
+            this.previewPictureBox.Visible = this.showPreview;
+            this.ClientSize = new Size(this.showPreview ? 480 : 264, 406);
+            this.toggleButton.Image = this.showPreview ? LocalizedStrings.Contraer : LocalizedStrings.Expandir;
+            this.toolTip.SetToolTip(this.toggleButton, this.showPreview ? LocalizedStrings.TT_OCULTAR : LocalizedStrings.TT_MOSTRAR);
             this.previewPictureBox.Invalidate();
             this.initialized = true;
         }

@@ -137,7 +137,7 @@ namespace App.Splines.Tests
             {
                 Field<Button>(form, "pickStartDiameterButton").PerformClick();
                 Field<Button>(form, "pickHeightButton").PerformClick();
-                Field<Button>(form, "actionButton").PerformClick();
+                Field<Button>(form, "basePointButton").PerformClick();
                 Assert.Equal("5", Field<TextBox>(form, "startDiameterTextBox").Text);
                 Assert.Equal("3", Field<TextBox>(form, "heightTextBox").Text);
             }, input: "5\n\n1,2,3\n");
@@ -181,7 +181,7 @@ namespace App.Splines.Tests
         [Fact]
         public void RotateOnInsertTurnsTheHelixByTheTypedAngle()
         {
-            Spline spline = Helice(form => Field<CheckBox>(form, "optionCheckBox").Checked = true, input: "90\n");
+            Spline spline = Helice(form => Field<CheckBox>(form, "rotateCheckBox").Checked = true, input: "90\n");
             AssertPoint(0, 1, 0, spline.GetFitPointAt(0));
             AssertPoint(0, 1, 3, spline.GetFitPointAt(72));
             // The cursor back at zero turns the helix back.
@@ -196,7 +196,7 @@ namespace App.Splines.Tests
         [Fact]
         public void RotateOnInsertKeepsTheHelixOnANullResponse()
         {
-            Spline spline = Helice(form => Field<CheckBox>(form, "optionCheckBox").Checked = true, input: "\n");
+            Spline spline = Helice(form => Field<CheckBox>(form, "rotateCheckBox").Checked = true, input: "\n");
             AssertPoint(1, 0, 0, spline.GetFitPointAt(0));
         }
     }
